@@ -87,7 +87,7 @@ namespace Ixlelin.UserPanel
                     // With no column option chosen, the lookup searches by DN_NO.
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "DN_NO";
                     _UID08023AV.ZZPanels["UID08023A", "lookup"] = _UID08023AV.ZZLookup;
-                    _UID08023AV.ZZPanels["UID08023A", "column"] = _UID08023AV.ZZLookup;
+                    _UID08023AV.ZZPanels["UID08023A", "column"] = _UID08023AV.ZZWebOption;
                 }
             }
             else if(cDefined_Code == "PICKUP")
@@ -268,10 +268,9 @@ namespace Ixlelin.UserPanel
             _XEventArgs.STATUS_CODE = _UID08023AV.ZZVIEW_STATUS_CODE;
             _XEventArgs.Sender = "UID08023A";
             UID08023AE objResult = _UID08023AM.UserDefine(_XEventArgs, _UID08023AV.Entity);
-            // Unlike the other actions, a user-defined action never commits here. Its writes
-            // persist only if the model commits them itself.
             if(objResult.Exceptions.Count == 0)
             {
+                Trans.Commit();
                 _UID08023AV.Entity = objResult;
                 _UID08023AV.ZZVIEW_STATUS_CODE = _UID08023AV.ZZEventStatus;
                 _UID08023AV.ZZVIEW_STAGEU_CODE = _UID08023AV.ZZEventStage;
