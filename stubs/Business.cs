@@ -288,6 +288,7 @@ namespace Ixlelin.Framework.Business
 	public class ZZSQLStatement : BLogic
 	{
 		public string UID_CODE { get; set; } = "";
+		/// <summary>The caller's row cap, kept as given; QueryRows.Top limits the rows read.</summary>
 		public int Restrict { get; set; }
 		public ZZQLite oZZQLite { get; private set; }
 
