@@ -75,7 +75,12 @@ namespace Dot.StreamObject
 
 		public EntityObject Load(Dictionary<string, object> row)
 		{
-			EntityObject e = (EntityObject)Activator.CreateInstance(Type);
+			return Fill((EntityObject)Activator.CreateInstance(Type), row);
+		}
+
+		/// <summary>Copies a row's values into the entity; it is then Verified.</summary>
+		public EntityObject Fill(EntityObject e, Dictionary<string, object> row)
+		{
 			foreach (var c in Columns)
 				if (row.TryGetValue(c.Key, out object v)) c.Value.SetValue(e, StreamContext.FromDb(v, c.Value.PropertyType));
 			e.Verified = true;
@@ -323,9 +328,7 @@ namespace Dot.StreamObject
 			Mapping map = Mapping.Of(e.GetType());
 			var args = new Dictionary<string, object>();
 			var rows = Query("SELECT * FROM " + map.Table + " WHERE " + KeyWhere(map, e, args), args);
-			if (rows.Count == 0) return;
-			foreach (var c in map.Columns) c.Value.SetValue(e, FromDb(rows[0][c.Key], c.Value.PropertyType));
-			e.Verified = true;
+			if (rows.Count > 0) map.Fill(e, rows[0]);
 		}
 
 		public List<EntityObject> RetrieveEntitys(CriteriaRetrieve cr)

@@ -272,6 +272,7 @@ namespace Ixlelin.Framework.UI
 			ql.AttributeMappings.ForEach(Wxf.XDeclare);
 			Wxf.XDeclareFinal();
 			ZZCOLUMN column = new ZZCOLUMN { Trans = Trans };
+			bool[] isKey = ql.AttributeMappings.Select(m => { column.getDefault(m.TableName, m.ColumnName); return column.PK_COLUMN_BIT; }).ToArray();
 			for (; !rows.EOF; rows.MoveNext())
 			{
 				Wxf.AddNew();
@@ -280,8 +281,7 @@ namespace Ixlelin.Framework.UI
 				{
 					AttributeMapping m = ql.AttributeMappings[i];
 					Wxf[m.Name] = rows[i];
-					column.getDefault(m.TableName, m.ColumnName);
-					if (column.PK_COLUMN_BIT) keys.Add(ZZGeneral.Base64Encoder(m.ColumnName + "=" + rows[i]));
+					if (isKey[i]) keys.Add(ZZGeneral.Base64Encoder(m.ColumnName + "=" + rows[i]));
 				}
 				Wxf.PK_DATA = string.Join("|", keys);
 				Wxf.Update();
@@ -368,6 +368,7 @@ namespace Ixlelin.Framework.UI
 			}
 			sb.Append(Button(captions.Caption("lbl_Lookup"), "RETRIEVE;LOOKUP", "VIEW") + "</div>\n<table class=\"form\"><tr>");
 			string hidden = "";
+			bool rowEmpty = true;
 			foreach (AComponent c in form.Objects.OrderBy(c => c.Index).Concat(form.Auth))
 			{
 				if (c.STATUS_CODE == "HIDDEN" || c is WebHideBox)
@@ -375,11 +376,13 @@ namespace Ixlelin.Framework.UI
 					hidden += Hidden(c.Name, c.Text);
 					continue;
 				}
-				if (c.NEW_LINE && !sb.ToString().EndsWith("<tr>")) sb.Append("</tr>\n<tr>");
+				if (c.NEW_LINE && !rowEmpty) sb.Append("</tr>\n<tr>");
+				rowEmpty = false;
 				sb.Append("<td>" + Enc(c.Caption) + (c.Compulsory ? " *" : "") + "</td><td colspan=\"" + c.COLSPAN + "\">"
 					+ c.Html(c.STATUS_CODE.Split(',').Contains(status), Trans) + "</td>");
 			}
 			sb.Append("</tr></table>\n" + hidden);
+			XConvert convert = new XConvert();
 			foreach (WebCellsPanel list in lists)
 			{
 				sb.Append("<table class=\"wxf\" id=\"" + list.Name + "\"><tr>");
@@ -389,7 +392,7 @@ namespace Ixlelin.Framework.UI
 				{
 					string pk = (string)row["PK_DATA"];
 					sb.Append("<tr" + (pk == list.Pointer_Value ? " class=\"current\"" : "") + " onclick=\"Ev('RETRIEVE;PICKUP','VIEW','" + pk + "')\">");
-					foreach (AttributeMapping m in list.Wxf.Columns) sb.Append("<td>" + Enc(new XConvert().ToString(row[m.Name])) + "</td>");
+					foreach (AttributeMapping m in list.Wxf.Columns) sb.Append("<td>" + Enc(convert.ToString(row[m.Name])) + "</td>");
 					sb.Append("</tr>\n");
 				}
 				sb.Append("</table>\n");
