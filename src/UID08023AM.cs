@@ -351,7 +351,7 @@ namespace Ixlelin.UserPanel
       
       QueryRows objQueryRows = new QueryRows(Trans);
       objQueryRows.CommandText = objZZQL.SQLStatement;
-      objQueryRows.Top = 10;
+      objQueryRows.Top = objEventArgs.Top;
       objQueryRows.Open();
 			
 			//Response to WXF
@@ -904,6 +904,11 @@ namespace Ixlelin.UserPanel
 
 		public UID08023AE UserDefine(XEventArgs cMethod, UID08023AE _Entity)
 		{
+      if (!_DocsPermission.AccessRight("UID08023A",this.ZZLOGON_ID,"UPDATE"))
+      {
+        _Entity.Exceptions.Add(new LogisticException("UID08023A","NotUpdateRight",""));
+        return _Entity;
+      }
 				if (_Entity.DN_NO == "")
 				{
 					throw new LogisticException("DN_NO", "DataMiss", "");
@@ -913,6 +918,7 @@ namespace Ixlelin.UserPanel
 				objMre1Entity.Top = 1;
 				Condition objMrCondition = objMre1Entity.NewCondition();
 				objMrCondition.Equals("DN_NO", _Entity.DN_NO);
+				_DataPermission.UpdateCondition(objMrCondition);
 				List<EntityObject>  _objRE = this.Trans.RetrieveEntitys(objMre1Entity);
 				if (_objRE == null || _objRE.Count == 0) 
 				{

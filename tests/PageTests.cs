@@ -191,6 +191,8 @@ INSERT INTO DNRDTLM (DN_DT, DN_NO, ITEM_NO, TRANS_QTY, TRANS_QTY2, TRANS_SO_DT) 
 			Assert.Contains("COMP_CODE: DataNotFd C2", Event("ADDNEW", "VIEW", NewNote.Replace("COMP_CODE=C1", "COMP_CODE=C2")));
 			Exec("INSERT INTO DNRHDTM (DN_NO, COMP_CODE) VALUES ('A0', 'C2')");
 			Assert.Equal("A1", Shown(Event("RETRIEVE;FIRST", "VIEW")));
+			Assert.Contains("DN_NO: DataNotFd", Event("USERDEF;POST;POST", "VIEW", At("A0")));
+			Assert.Equal("", Scalar("SELECT ODTP_STATUS FROM DNRHDTM WHERE DN_NO = 'A0'"));
 		}
 
 		[Fact]
@@ -199,8 +201,9 @@ INSERT INTO DNRDTLM (DN_DT, DN_NO, ITEM_NO, TRANS_QTY, TRANS_QTY2, TRANS_SO_DT) 
 			Assert.Contains("NotAddnewRight", Event("ADDNEW", "VIEW", NewNote, "R"));
 			Assert.Contains("NotUpdateRight", Event("UPDATE", "VIEW", At("A1"), "R"));
 			Assert.Contains("NotDeleteRight", Event("DELETE", "VIEW", At("A1"), "R"));
+			Assert.Contains("NotUpdateRight", Event("USERDEF;POST;POST", "VIEW", At("A1"), "R"));
 			Assert.Contains("NotAccessRight", Page("ZZLiveBlock=NOBODY"));
-			Assert.Equal("3", Scalar("SELECT COUNT(*) FROM DNRHDTM"));
+			Assert.Equal("3|Draft", Scalar("SELECT COUNT(*) || '|' || (SELECT ODTP_STATUS FROM DNRHDTM WHERE DN_NO = 'A1') FROM DNRHDTM"));
 		}
 
 		[Fact]
