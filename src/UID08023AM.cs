@@ -902,7 +902,7 @@ namespace Ixlelin.UserPanel
       return _Entity;
     }
 
-		public UID08023AE UserDefine(XEventArgs cMethod, UID08023AE _Entity)
+		public UID08023AE UserDefine(XEventArgs objEventArgs, UID08023AE _Entity)
 		{
       if (!_DocsPermission.AccessRight("UID08023A",this.ZZLOGON_ID,"UPDATE"))
       {
@@ -914,39 +914,39 @@ namespace Ixlelin.UserPanel
 					throw new LogisticException("DN_NO", "DataMiss", "");
 				}
 	
-				CriteriaRetrieve objMre1Entity = new CriteriaRetrieve(typeof(DNRHDTMEntity));
-				objMre1Entity.Top = 1;
-				Condition objMrCondition = objMre1Entity.NewCondition();
-				objMrCondition.Equals("DN_NO", _Entity.DN_NO);
-				_DataPermission.UpdateCondition(objMrCondition);
-				List<EntityObject>  _objRE = this.Trans.RetrieveEntitys(objMre1Entity);
-				if (_objRE == null || _objRE.Count == 0) 
+				CriteriaRetrieve objHDCr = new CriteriaRetrieve(typeof(DNRHDTMEntity));
+				objHDCr.Top = 1;
+				Condition objPostCondition = objHDCr.NewCondition();
+				objPostCondition.Equals("DN_NO", _Entity.DN_NO);
+				_DataPermission.UpdateCondition(objPostCondition);
+				List<EntityObject>  objHDEntitys = this.Trans.RetrieveEntitys(objHDCr);
+				if (objHDEntitys == null || objHDEntitys.Count == 0) 
 				{
 					throw new LogisticException("DN_NO","DataNotFd","");
 				}	
 
-				DNRHDTMEntity _objRM = (DNRHDTMEntity) _objRE[0];
-				if (_objRM.ODTP_STATUS == "C")
+				DNRHDTMEntity objHDEntity = (DNRHDTMEntity) objHDEntitys[0];
+				if (objHDEntity.ODTP_STATUS == "C")
 				{
 					 throw new LogisticException("DN_NO","Posted","");
 				}
-				_objRM.ODTP_STATUS = "C";		
-				this.Trans.SaveChanges(_objRM);
+				objHDEntity.ODTP_STATUS = "C";		
+				this.Trans.SaveChanges(objHDEntity);
 				
-				//------- Inverntory Qty ----------//
-				CriteriaRetrieve objMReEntity = new CriteriaRetrieve(typeof(DNRDTLMEntity));
-				objMrCondition = objMReEntity.NewCondition();
-		  	objMrCondition.Equals("DN_NO",_Entity.DN_NO);
-				List<EntityObject> objMreEity = this.Trans.RetrieveEntitys(objMReEntity);
+				//------- Inventory Qty ----------//
+				CriteriaRetrieve objDTCr = new CriteriaRetrieve(typeof(DNRDTLMEntity));
+				objPostCondition = objDTCr.NewCondition();
+		  	objPostCondition.Equals("DN_NO",_Entity.DN_NO);
+				List<EntityObject> objDTEntitys = this.Trans.RetrieveEntitys(objDTCr);
 				
-				for (int i = 0; i < objMreEity.Count; ++i)
+				for (int i = 0; i < objDTEntitys.Count; ++i)
 				{
 					
-					DNRDTLMEntity objEntity  = (DNRDTLMEntity)objMreEity[i];
+					DNRDTLMEntity objEntity  = (DNRDTLMEntity)objDTEntitys[i];
 					ZZTRANTBM objZZTRANTBM = new ZZTRANTBM ();
-					objZZTRANTBM.TRANS_CODE = _objRM.TRANS_CODE;
-					objZZTRANTBM.TRANS_DATE = _objRM.TRANS_DATE;
-			  	objZZTRANTBM.WH_CODE = _objRM.WH_CODE;
+					objZZTRANTBM.TRANS_CODE = objHDEntity.TRANS_CODE;
+					objZZTRANTBM.TRANS_DATE = objHDEntity.TRANS_DATE;
+			  	objZZTRANTBM.WH_CODE = objHDEntity.WH_CODE;
 	
 					objZZTRANTBM.ZZLOGON_ID = this.ZZLOGON_ID;
 					objZZTRANTBM.ZZLiveBlock = this.ZZLiveBlock;
@@ -973,25 +973,25 @@ namespace Ixlelin.UserPanel
 				}
 					
 		    
-				//------- End Inverntory Qty ----//
+				//------- End Inventory Qty ----//
 	
 				///----------- SO DN REQ QTY Calculation ----------///
-				CriteriaRetrieve objMre3Entity = new CriteriaRetrieve(typeof(SORDTLMEntity));
-				objMrCondition = objMre3Entity.NewCondition();
-				objMrCondition.Equals("SO_DT",objEntity.TRANS_SO_DT);
-				EntityObject objEnity3 =  this.Trans.RetrieveEntity(objMre3Entity);
-				if(objEnity3 != null)
+				CriteriaRetrieve objSOCr = new CriteriaRetrieve(typeof(SORDTLMEntity));
+				objPostCondition = objSOCr.NewCondition();
+				objPostCondition.Equals("SO_DT",objEntity.TRANS_SO_DT);
+				EntityObject objSOEntity =  this.Trans.RetrieveEntity(objSOCr);
+				if(objSOEntity != null)
 				{
-					SORDTLMEntity objD3 = (SORDTLMEntity)objEnity3;
-					if (objD3.DN_REQ_QTY + objEntity.TRANS_QTY > objD3.SO_REQ_QTY)
+					SORDTLMEntity objSODTEntity = (SORDTLMEntity)objSOEntity;
+					if (objSODTEntity.DN_REQ_QTY + objEntity.TRANS_QTY > objSODTEntity.SO_REQ_QTY)
 					{
 						throw new LogisticException("TRANS_QTY","OVER_SHP","" );
 					}else
 					{
-						objD3.DN_REQ_QTY = objD3.DN_REQ_QTY + objEntity.TRANS_QTY;
+						objSODTEntity.DN_REQ_QTY = objSODTEntity.DN_REQ_QTY + objEntity.TRANS_QTY;
 					}
-					objZZTRANTBM.UNIT_PRICE = objD3.SO_UNIT_PRICE;
-					this.Trans.SaveChanges(objD3);
+					objZZTRANTBM.UNIT_PRICE = objSODTEntity.SO_UNIT_PRICE;
+					this.Trans.SaveChanges(objSODTEntity);
 					
 				}else
 				{
