@@ -262,12 +262,12 @@ namespace Ixlelin.UserPanel
 
     public List<UID08023AE> Verify(List<UID08023AE> _Entitys)
     {
-      List<UID08023AE> _Entitys2 = new List<UID08023AE>(); 
+      List<UID08023AE> _Results = new List<UID08023AE>(); 
       foreach (UID08023AE _Entity in _Entitys)
       {
-        _Entitys2.Add(Verify(_Entity));
+        _Results.Add(Verify(_Entity));
       }
-      return _Entitys2;
+      return _Results;
     }
 
     public UID08023AE Default(UID08023AE _Entity)
@@ -319,12 +319,12 @@ namespace Ixlelin.UserPanel
 
     public List<UID08023AE> Default(List<UID08023AE> _Entitys)
     {
-      List<UID08023AE> _Entitys2 = new List<UID08023AE>(); 
+      List<UID08023AE> _Results = new List<UID08023AE>(); 
       foreach (UID08023AE _Entity in _Entitys)
       {
-        _Entitys2.Add(Default(_Entity));
+        _Results.Add(Default(_Entity));
       }
-      return _Entitys2;
+      return _Results;
     }
 
     public UID08023AE Search(XEventArgs objEventArgs, UID08023AE _Entity)
@@ -403,25 +403,24 @@ namespace Ixlelin.UserPanel
       }
 
 
-			List<UID08023AE> _Entitys = new List<UID08023AE> ();
 			
 			CriteriaRetrieve objCr = new CriteriaRetrieve(typeof(DNRHDTMEntity));
       objCr.Top = objEventArgs.Top;
       objCondition = objCr.NewCondition();
 
-      bool orderByAsccs = _Setting.getBoolean("ZZOrderByAsc", "YES");
+      bool orderByAsc = _Setting.getBoolean("ZZOrderByAsc", "YES");
 			switch (objEventArgs.UDEF_CODE)
 			{
 				case "FIRST":
-					objCr.OrderBy("DN_NO", orderByAsccs);
+					objCr.OrderBy("DN_NO", orderByAsc);
 					break;
 				case "LAST":
-					objCr.OrderBy("DN_NO", (orderByAsccs ? false : true) );
+					objCr.OrderBy("DN_NO", !orderByAsc);
 					break;
 				case "NEXT":
           if( _Entity.P_DATA == "" )
           {
-            if (orderByAsccs)
+            if (orderByAsc)
             {
               objCondition.GreaterThan("DN_NO", _Entity.DN_NO);
             }
@@ -431,7 +430,7 @@ namespace Ixlelin.UserPanel
             }
           }else
           {
-            if (orderByAsccs)
+            if (orderByAsc)
             {
               objCondition.GreaterThan("DN_NO", _Entity.P_DATA);
             }
@@ -440,10 +439,10 @@ namespace Ixlelin.UserPanel
               objCondition.LessThan("DN_NO", _Entity.P_DATA);
             }
           }
-					objCr.OrderBy("DN_NO", orderByAsccs);
+					objCr.OrderBy("DN_NO", orderByAsc);
 					break;
 				case "PREV":
-          if (orderByAsccs)
+          if (orderByAsc)
           {
             objCondition.LessThan("DN_NO", _Entity.DN_NO);
           }
@@ -451,10 +450,10 @@ namespace Ixlelin.UserPanel
           {
             objCondition.GreaterThan("DN_NO", _Entity.DN_NO);
           }
-					objCr.OrderBy("DN_NO", (orderByAsccs ? false : true) );
+					objCr.OrderBy("DN_NO", !orderByAsc);
 					break;
 				case "CANCEL":
-					objCr.OrderBy("DN_NO", orderByAsccs);
+					objCr.OrderBy("DN_NO", orderByAsc);
 					break;
 				case "LOOKUP":
 					ZZTrace.Debug(ZFILE_NAME,"...LOOKUP_COLUMN_NAME...[" + objEventArgs.Data["LOOKUP_COLUMN_NAME"]);
@@ -463,18 +462,18 @@ namespace Ixlelin.UserPanel
 					string LOOKUP_DATA = objEventArgs.Data["LOOKUP_DATA"];
 					LOOKUP_COLUMN_NAME += ";";
 					
-					string[] LOOKUP_COLUMN_NAMEs = (LOOKUP_COLUMN_NAME).Split(';');
+					string[] LOOKUP_COLUMN_NAMEs = LOOKUP_COLUMN_NAME.Split(';');
 					for (int i=0; i < LOOKUP_COLUMN_NAMEs.Length ; ++i)
 					{
 						string COLUMN_NAME = LOOKUP_COLUMN_NAMEs[i];
 	            if(objEventArgs.Data.Count > 1){
-							Condition _FCdn = objCondition.NewCondition();
-							_FCdn.Expression(COLUMN_NAME, LOOKUP_DATA);
+							Condition objColumnCondition = objCondition.NewCondition();
+							objColumnCondition.Expression(COLUMN_NAME, LOOKUP_DATA);
 						}else{
 							objCondition.Expression(COLUMN_NAME, LOOKUP_DATA);
 						}
 	        }
-	        objCr.OrderBy("DN_NO", orderByAsccs);
+	        objCr.OrderBy("DN_NO", orderByAsc);
 
 					break;
 				case "ACTIVETAB":
@@ -482,14 +481,14 @@ namespace Ixlelin.UserPanel
           {
 						objCondition.Equals("DN_NO", _Entity.DN_NO);        
 					}
-          objCr.OrderBy("DN_NO", orderByAsccs);
+          objCr.OrderBy("DN_NO", orderByAsc);
 					break;
 				default:
 					if (_Entity.DN_NO != "")
           {
 						objCondition.Equals("DN_NO", _Entity.DN_NO);        
 					}
-          objCr.OrderBy("DN_NO", orderByAsccs);
+          objCr.OrderBy("DN_NO", orderByAsc);
 					break;
 			}//SWICTCH
 			//3.3.加入公司別與授權條件判斷,以使用者權限檔(ZUUSERPER 公司別(BPN_CODE)與系統產生的授權條件過濾物件的Where子句條件)
@@ -877,15 +876,14 @@ namespace Ixlelin.UserPanel
 				if (objEntityBase.Verified)
 				{
 					this.Trans.DeleteEntity(objEntityBase);
-					CriteriaRetrieve _ChkCr = new CriteriaRetrieve(typeof(DNRDTLMEntity));
-					objCondition = _ChkCr.NewCondition();
+					CriteriaRetrieve objDTCr = new CriteriaRetrieve(typeof(DNRDTLMEntity));
+					objCondition = objDTCr.NewCondition();
 					objCondition.Equals("DN_NO",_Entity.DN_NO);
-					List<EntityObject> _ChkEntitys =this.Trans.RetrieveEntitys(_ChkCr);
+					List<EntityObject> objDTEntitys =this.Trans.RetrieveEntitys(objDTCr);
 					
-					for(int _i = 0; _i  <_ChkEntitys.Count ; _i++)
+					for(int _i = 0; _i  <objDTEntitys.Count ; _i++)
 					{
-						DNRDTLMEntity _EntityMain = (DNRDTLMEntity)_ChkEntitys[_i];
-						this.Trans.DeleteEntity(_EntityMain);
+						this.Trans.DeleteEntity(objDTEntitys[_i]);
 					}
 				}
 				else
