@@ -59,21 +59,21 @@ namespace Ixlelin.UserPanel
                         // "Any column" turns into a semicolon-separated list with a leading ";",
                         // for example ";DNRHDTM.DN_NO;DNRHDTM.COMP_CODE;...". It holds nine
                         // DNRHDTM columns. BPN_NAME01 and TRANS_DATE are not searched.
-                        string sBankColumn = "";
-                        sBankColumn = sBankColumn + ";DNRHDTM.DN_NO";
+                        string sAnyColumns = "";
+                        sAnyColumns = sAnyColumns + ";DNRHDTM.DN_NO";
 
-                        sBankColumn = sBankColumn + ";DNRHDTM.COMP_CODE";
-                        sBankColumn = sBankColumn + ";DNRHDTM.ODTP_STATUS";
-                        sBankColumn = sBankColumn + ";DNRHDTM.ODTP_CODE";
+                        sAnyColumns = sAnyColumns + ";DNRHDTM.COMP_CODE";
+                        sAnyColumns = sAnyColumns + ";DNRHDTM.ODTP_STATUS";
+                        sAnyColumns = sAnyColumns + ";DNRHDTM.ODTP_CODE";
 
-                        sBankColumn = sBankColumn + ";DNRHDTM.CUS_CODE";
-                        sBankColumn = sBankColumn + ";DNRHDTM.TRANS_CODE";
-                        sBankColumn = sBankColumn + ";DNRHDTM.WH_CODE";
+                        sAnyColumns = sAnyColumns + ";DNRHDTM.CUS_CODE";
+                        sAnyColumns = sAnyColumns + ";DNRHDTM.TRANS_CODE";
+                        sAnyColumns = sAnyColumns + ";DNRHDTM.WH_CODE";
 
-                        sBankColumn = sBankColumn + ";DNRHDTM.TRANS_REFX_NO";
-                        sBankColumn = sBankColumn + ";DNRHDTM.DN_ODTP_RMKS";
+                        sAnyColumns = sAnyColumns + ";DNRHDTM.TRANS_REFX_NO";
+                        sAnyColumns = sAnyColumns + ";DNRHDTM.DN_ODTP_RMKS";
                         _XEventArgs.Data["LOOKUP_DATA"] = _UID08023AV.ZZLookup;
-                        _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = sBankColumn;
+                        _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = sAnyColumns;
                         _UID08023AV.ZZPanels["UID08023A", "lookup"] = _UID08023AV.ZZLookup;
                         // The panel stores the marker "ZZLOOKUP_ANY_COLUMN" rather than the built
                         // list. Restoring it on ACTIVETAB therefore rebuilds the list on the next

@@ -46,7 +46,7 @@ namespace Ixlelin.UserPanel
 		private WebHideBox               objDATA_VFS_UXDIR_CODE                      = new WebHideBox();
 		private WebCaption               objDNRHDTM_XUID_CODE           = new WebCaption();
 
-		private List<Ixlelin.Framework.Business.AComponent> _ZZCDFElect                     = new List<AComponent>();
+		private List<Ixlelin.Framework.Business.AComponent> _ZZCDFControls                  = new List<AComponent>();
 
 		public  List<Dot.StreamObject.LogisticException>  Exceptions                  = new List<LogisticException>();
 
@@ -220,8 +220,8 @@ namespace Ixlelin.UserPanel
             _WebOption.VIEW_STATUS_CODE  = "VIEW";
             // With ZZLOOKUP_ANY_COLUMN on, which defaults to YES, an any column choice is added
             // first and the option list is hidden.
-            bool isLookup             = oZZSetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
-            if (isLookup)
+            bool isLookupAnyColumn    = oZZSetting.getBoolean("ZZLOOKUP_ANY_COLUMN", "YES");
+            if (isLookupAnyColumn)
             {
                 _WebOption.Add("ZZLOOKUP_ANY_COLUMN", _Captions.Caption(UID_CODE, "lbl_ZZLOOKUP_ANY_COLUMN")); 
                 _WebOption.STATUS_CODE = "HIDDEN";
@@ -537,8 +537,8 @@ namespace Ixlelin.UserPanel
 				objUICustomControl.NEW_LINE             = true;
 				objUICustomControl.NEW_CELL             = true; 
 				objUICustomControl.LINE_REVEAL          = false;
-				// The controls are also kept in _ZZCDFElect, apart from the form.
-				_ZZCDFElect.Add(objUICustomControl);
+				// The controls are also kept in _ZZCDFControls, apart from the form.
+				_ZZCDFControls.Add(objUICustomControl);
 				oXForm.AddObject(objUICustomControl);
 			}
 
@@ -616,8 +616,6 @@ namespace Ixlelin.UserPanel
 			// fixed to this form's code.
 			objDNRHDTM_XUID_CODE.Text                                      = "UID08023A";
 			oXForm.AuthObject(objDNRHDTM_XUID_CODE);
-
-			string DNRHDTM_XUID_CODELookup = _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
 
 			// The dependencies must be processed after all controls are on the form, since
 			// AddXDepend links controls already added.
