@@ -203,7 +203,8 @@ INSERT INTO DNRDTLM (DN_DT, DN_NO, ITEM_NO, TRANS_QTY, TRANS_QTY2, TRANS_SO_DT) 
 			Assert.Contains("NotDeleteRight", Event("DELETE", "VIEW", At("A1"), "R"));
 			Assert.Contains("NotUpdateRight", Event("USERDEF;POST;POST", "VIEW", At("A1"), "R"));
 			Assert.Contains("NotAccessRight", Page("ZZLiveBlock=NOBODY"));
-			Assert.Equal("3|Draft", Scalar("SELECT COUNT(*) || '|' || (SELECT ODTP_STATUS FROM DNRHDTM WHERE DN_NO = 'A1') FROM DNRHDTM"));
+			Assert.Equal("3", Scalar("SELECT COUNT(*) FROM DNRHDTM"));
+			Assert.Equal("Draft", Scalar("SELECT ODTP_STATUS FROM DNRHDTM WHERE DN_NO = 'A1'"));
 		}
 
 		[Fact]
